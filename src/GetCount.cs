@@ -1,0 +1,7 @@
+namespace Scot
+{
+    /// <summary>
+    /// Delegate returning a count, with no arguments.
+    /// </summary>
+    public delegate int GetCount();
+}

@@ -1,0 +1,10 @@
+namespace  Scot
+{
+	public class InputButton : Input
+	{
+		public override void OnAfterCreation()
+		{
+			Type = "button";
+		}
+	}
+}

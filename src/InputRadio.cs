@@ -1,0 +1,10 @@
+namespace Scot
+{
+	public class InputRadio : InputCheckbox
+	{
+		public override void OnAfterCreation()
+		{
+			Type = "radio";
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace Scot
+{
+	public class InputReset : Input
+	{
+		public override void OnAfterCreation()
+		{
+			Type = "reset";
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace Scot
+{
+	public class InputSubmit : Input
+	{
+		public override void OnAfterCreation()
+		{
+			Type = "submit";
+		}
+	}
+}

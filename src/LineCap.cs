@@ -1,0 +1,12 @@
+namespace Scot
+{
+    public enum LineCap
+    {
+        /// <summary>
+        /// Lowercase names match canvas lineCap values.
+        /// </summary>
+        butt,
+        round,
+        square
+    }
+}

@@ -1,0 +1,14 @@
+namespace Scot
+{
+    public enum TextAlign
+    {
+        /// <summary>
+        /// Canvas textAlign values, including start and end.
+        /// </summary>
+        start,
+        end,
+        center,
+        left,
+        right
+    }
+}

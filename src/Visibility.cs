@@ -1,0 +1,13 @@
+namespace Scot
+{
+    public enum Visibility
+    {
+        /// <summary>
+        /// Lowercase names match CSS visibility keywords.
+        /// </summary>
+        collapse,
+        hidden,
+        visible,
+        inherit
+    }
+}

@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+
+namespace Scot
+{
+    public class WebSocketServer
+    {
+        private readonly object _locker = new object();
+        private List<WebSocketClient> Clients = new List<WebSocketClient>();
+        private TcpListener Server;
+
+        private List<WebDirectory> fContent = new List<WebDirectory>();
+
+        public
+            WebSocketServer(int port)
+        {
+            Server = new TcpListener (IPAddress.Any, port);
+            // A class directory for the "cs;vb;" extensions is registered before listening starts.
+            WebDirectories.Add (new ClassWebDirectory ("cs;vb;"));
+            Server.Start ();
+            Server.BeginAcceptTcpClient (DoAcceptTcpClientCallback, Server);
+        }
+
+        public
+            List<WebDirectory> WebDirectories
+        {
+            get { return fContent; }
+        }
+
+        /// <summary>
+        /// Handlers are combined with a compare-exchange loop so concurrent subscribe and
+        /// unsubscribe calls never lose each other's changes.
+        /// </summary>
+        private CreateDocumentEventHandler createDocumentHandler; public event CreateDocumentEventHandler CreateDocument { add { CreateDocumentEventHandler d; do { d = createDocumentHandler; } while (System.Threading.Interlocked.CompareExchange(ref createDocumentHandler, (CreateDocumentEventHandler)Delegate.Combine(d, value), d) != d);} remove { CreateDocumentEventHandler d; do { d = createDocumentHandler; } while (System.Threading.Interlocked.CompareExchange(ref createDocumentHandler, (CreateDocumentEventHandler)Delegate.Remove(d, value), d) != d);}}
+
+        public
+            Document DoCreateDocument(string name)
+        {
+            // A handler that leaves Document null falls through to the type search below.
+            if (createDocumentHandler != null)
+            {
+                CreateDocumentEventArgs args = new CreateDocumentEventArgs(name);
+                createDocumentHandler(this, args);
+                if (args.Document != null)
+                    return args.Document;
+            }
+
+            // reflection
+            Type[] types = Assembly.GetEntryAssembly().GetTypes();
+            for (int i = 0; i < types.Length; i++)
+            {
+                Type t = types[i];
+                // Any Document subclass in the entry assembly whose name matches ignoring case
+                // qualifies; the first one with a public parameterless constructor wins.
+                if (typeof(Document).IsAssignableFrom(t) && string.Compare(t.Name, name, StringComparison.InvariantCultureIgnoreCase) == 0)
+                {
+                    ConstructorInfo cInfo = t.GetConstructor(new Type[0]);
+                    if (cInfo != null)
+                        return (Document)cInfo.Invoke(new object[0]);
+                }
+            }
+            // Null means neither the handler nor the type search produced a document.
+            return null;
+        }
+
+        private WebSocketEventHandler connectedHandler; public event WebSocketEventHandler Connected { add { WebSocketEventHandler d; do { d = connectedHandler; } while (System.Threading.Interlocked.CompareExchange(ref connectedHandler, (WebSocketEventHandler)Delegate.Combine(d, value), d) != d);} remove { WebSocketEventHandler d; do { d = connectedHandler; } while (System.Threading.Interlocked.CompareExchange(ref connectedHandler, (WebSocketEventHandler)Delegate.Remove(d, value), d) != d);}}
+
+        private void
+            DoAcceptTcpClientCallback(IAsyncResult ar)
+        {
+            // The listener is taken from the async state rather than the field, so the call
+            // completes on the listener that started it.
+            TcpListener server = (TcpListener)ar.AsyncState;
+            WebSocketClient wsc = new WebSocketClient(this, server.EndAcceptTcpClient(ar));
+            // The next accept is queued before raising Connected, so a slow or throwing handler
+            // does not stop further clients from being accepted.
+            Server.BeginAcceptTcpClient(DoAcceptTcpClientCallback, Server);
+            if (connectedHandler != null) connectedHandler(this, new WebSocketEventArgs(wsc));
+        }
+
+        public
+            void Close()
+        {
+            // Each pass closes only the first client and then restarts, because closing is
+            // expected to remove the client from the list and a foreach over a changed list would
+            // throw.
+            while (Clients.Count > 0)
+            {
+                foreach (var client in Clients)
+                {
+                    client.Close();
+                    break;
+                }
+            }
+        }
+
+        internal void
+            Remove(WebSocketClient webSocketClient)
+        {
+            lock (_locker)
+                Clients.Remove(webSocketClient);
+        }
+
+        internal void
+            Add(WebSocketClient webSocketClient)
+        {
+            lock (_locker)
+                Clients.Add(webSocketClient);
+        }
+    }
+}
