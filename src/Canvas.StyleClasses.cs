@@ -18,11 +18,13 @@ namespace Scot
 
 	public class Pattern : JSobject
 	{
+		public Pattern() { }
 		public Pattern(string reference) : base(reference) { }
 	}
 
 	public class Gradient : JSobject
 	{
+		public Gradient() { }
 		public Gradient(string reference) : base(reference) { }
 	}
 

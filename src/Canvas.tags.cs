@@ -2,6 +2,7 @@ namespace Scot
 {
 	public class MeasureText : JSobject
 	{
+		public MeasureText() { }
 		public MeasureText(string reference) : base(reference) { }
 		public int Width { get { return HTMLConvert.ToInt(ScriptHandler.GetProperty("width")); } }
 	}

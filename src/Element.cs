@@ -372,9 +372,4 @@ namespace Scot
             if (ScriptHandler.EventId != null) Document.NewEventElement(this);
         }
     }
-
-    /// <summary>
-    /// Unlike EventHandler, the sender is typed as Element.
-    /// </summary>
-    public delegate void JsInputEventHandler(Element sender, JsInputEventArgs e);
 }

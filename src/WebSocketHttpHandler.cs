@@ -116,7 +116,7 @@ namespace Scot {
                     Document doc = Connection.Server.DoCreateDocument(Request.Name);
                     if (doc != null)
                         NextHandler = new WebSocketMainHandler(Connection, doc);
-                    (NextHandler as WebSocketMainHandler).Mask = Request.Browser >= Browser.Chrome;
+                    (NextHandler as WebSocketMainHandler).Mask = false; // RFC 6455: a server never masks its frames
                     // The switching header is sent after the next handler is set, so later frames
                     // go to the websocket handler.
                     Responce(null);
