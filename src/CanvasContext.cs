@@ -12,7 +12,7 @@ namespace Scot {
     /// <summary>
     /// Indexed by the Direction value, so the enum order must match this table.
     /// </summary>
-    public static string[] Repeats = {"no-repeat", "repeat-x","repeat-x", "repeat"};
+    public static string[] Repeats = {"no-repeat", "repeat-x","repeat-y", "repeat"};
 
     public CanvasContext(string reference) : base (reference) { }
 
@@ -294,8 +294,12 @@ namespace Scot {
     /// <summary>
     /// Creates a curve from the current virtual cursor position to the specific one using one named control point.
     /// </summary>
-    public void QuadraticCurveTo() {
-      ScriptHandler.ExecuteMethod("ClosePath");
+    /// <param name="cpx">The x axis coordinate of the control point.</param>
+    /// <param name="cpy">The y axis coordinate of the control point.</param>
+    /// <param name="x">The x axis coordinate of the end of the curve.</param>
+    /// <param name="y">The y axis coordinate of the end of the curve.</param>
+    public void QuadraticCurveTo(int cpx, int cpy, int x, int y) {
+      ScriptHandler.ExecuteMethod("quadraticCurveTo", cpx, cpy, x, y);
     }
 
     /// <summary>
@@ -469,21 +473,21 @@ namespace Scot {
 
     //Extended to accepts Img.
     public void DrawImage(Img image,int x, int y) {
-      ScriptHandler.ExecuteMethod("drawImage", x, y);
+      ScriptHandler.ExecuteMethod("drawImage", image, x, y);
     }
 
     /// <summary>
     /// Returns the width of the bitmap in the canvas.
     /// </summary>
     public int Width {
-      get { return HTMLConvert.ToInt(ScriptHandler.GetProperty("width")); }
+      get { return HTMLConvert.ToInt(ScriptHandler.GetProperty("canvas.width")); }
     }
 
     /// <summary>
     /// Returns the height of the bitmap in the canvas.
     /// </summary>
     public int Height {
-      get { return HTMLConvert.ToInt( ScriptHandler.GetProperty("height")); }
+      get { return HTMLConvert.ToInt( ScriptHandler.GetProperty("canvas.height")); }
       set {}
     }
 
@@ -504,6 +508,7 @@ namespace Scot {
     /// <returns>A new ImageData object with a specified width and height.</returns>
     public ImageData CreateImageData(int width, int height) {
       ImageData imageData = new ImageData();
+      imageData.Document = Document;
       imageData.ScriptHandler.Create(this, "createImageData", width,height);
       return imageData;
     }
@@ -518,6 +523,7 @@ namespace Scot {
     /// <returns></returns>
     public ImageData GetImageData(int left, int top, int width, int height) {
       ImageData imageData = new ImageData();
+      imageData.Document = Document;
       imageData.ScriptHandler.Create(this, "getImageData", left, top, width, height);
       return imageData;
     }
@@ -529,7 +535,7 @@ namespace Scot {
     /// <param name="left"></param>
     /// <param name="top"></param>
     public void PutImageData(ImageData imageData, int left, int top) {
-      ScriptHandler.ExecuteMethod("putImageData", left, top);
+      ScriptHandler.ExecuteMethod("putImageData", imageData, left, top);
     }
 
     /// <summary>

@@ -160,18 +160,15 @@ namespace Scot
       }
     }
 
-    /// <summary>
-    /// Reads and writes the background shorthand, not the attachment property.
-    /// </summary>
     public string backgroundAttachment
     {
       get
       {
-        return this[Style.background];
+        return this[Style.backgroundAttachment];
       }
       set
       {
-        this[Style.background] = value;
+        this[Style.backgroundAttachment] = value;
       }
     }
 
@@ -471,18 +468,15 @@ namespace Scot
       }
     }
 
-    /// <summary>
-    /// Reads and writes the background shorthand, not outline.
-    /// </summary>
     public string Outline
     {
       get
       {
-        return this[Style.background];
+        return this[Style.outline];
       }
       set
       {
-        this[Style.background] = value;
+        this[Style.outline] = value;
       }
     }
 

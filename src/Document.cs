@@ -14,8 +14,7 @@ namespace Scot
 	public class Document : Node
 		{																// Represents the document
 		/// <summary>
-		/// Started in OnCreate. It runs until the socket handler reports a disconnect or an error
-		/// handler marks an error as handled.
+		/// Started in OnCreate. It runs until the socket handler reports a disconnect.
 		/// </summary>
 		private Thread Execution;										// The background loop that moves messages
 		private WebSocketDataHandler Handler;
@@ -130,7 +129,12 @@ namespace Scot
 
 		public Element Anchors
 			{
-            get { throw new NotImplementedException("Document.Anchors"); }
+			get
+				{
+				Element anchors = new Element(this.ScriptHandler.GetPropertyReference("anchors"));
+				anchors.Document = this;
+				return anchors;
+				}
 			}
 
 		public Element Body
@@ -150,7 +154,7 @@ namespace Scot
 
 		public string Cookie
 			{
-			get { throw new NotImplementedException("Document.Cookie"); }
+			get { return this["cookie"]; }
 			}
 
 		public string Domain
@@ -223,28 +227,11 @@ namespace Scot
                     }
                 catch (JsException e)
                     {
-                    if (OnError != null)
-                        {
-                        if (OnError != null)
-                            {
-                            ErrorEventArgs eventArgs = new ErrorEventArgs(e.Message, ExceptionSource.Javascript);
-                            OnError(this, eventArgs);
-                            // Returning here also ends the loop, so OnDisconnect is not called on
-                            // this path.
-                            if (eventArgs.Handled) return;
-                            }
-                        Window.Alert("Javascrript error:" + e.Message);
-                        }
+                    ReportError(e.Message, ExceptionSource.Javascript, "Javascrript error:");
                     }
                 catch (Exception e)
                     {
-                    if (OnError != null)
-                        {
-                        ErrorEventArgs eventArgs = new ErrorEventArgs(e.Message, ExceptionSource.Server);
-                        OnError(this, eventArgs);
-                        if (eventArgs.Handled) return;
-                        }
-                    Window.Alert("Server error:" + e.Message);
+                    ReportError(e.Message, ExceptionSource.Server, "Server error:");
                     }
                 }
             OnDisconnect();
@@ -279,7 +266,7 @@ namespace Scot
 				// param is empty.
 				string eventName = index > Index ? message.Substring(Index + 1, index - Index - 1) : message.Substring(Index + 1);
 				string param = index > Index ? message.Substring(index + 1) : "";
-				if (Id.CompareTo(Name) == 0) DoEvent(eventName, param);
+				if (Id.CompareTo(Name) == 0 || Id.CompareTo(Window.ScriptHandler.EventId) == 0) DoEvent(eventName, param);
 				else
 					{
 					// Only the first element with a matching EventId gets the event.
@@ -293,27 +280,25 @@ namespace Scot
 						}
 					}
 				}
+			// Substring(2) strips the two-character prefix, leaving only the error text.
 			else if (message.StartsWith(ScriptHandler.Fail))
-				{
-				if (OnError != null)
-					{
-					// Substring(2) strips the two-character prefix, leaving only the error text.
-					ErrorEventArgs e = new ErrorEventArgs(message.Substring(2), ExceptionSource.Javascript);
-					OnError(this, e);
-					if (e.Handled) return;
-					}
-				Window.Alert("JavaScript error:" + message.Substring(2));
-				}
+				ReportError(message.Substring(2), ExceptionSource.Javascript, "JavaScript error:");
 			else if (message.StartsWith(ScriptHandler.Exexption))
+				ReportError(message.Substring(2), ExceptionSource.Javascript, "Browser error:");
+			}
+
+		/// <summary>
+		/// Raises OnError; unless a handler marks the error handled, the page shows an alert.
+		/// </summary>
+		private void ReportError(string message, ExceptionSource source, string alert)
+			{
+			if (OnError != null)
 				{
-				if (OnError != null)
-					{
-					ErrorEventArgs e = new ErrorEventArgs(message.Substring(2), ExceptionSource.Javascript);
-					OnError(this, e);
-					if (e.Handled) return;
-					}
-				Window.Alert("Browser error:" + message.Substring(2));
+				ErrorEventArgs e = new ErrorEventArgs(message, source);
+				OnError(this, e);
+				if (e.Handled) return;
 				}
+			Window.Alert(alert + message);
 			}
 
 		void DoEvent(string eventName, string param)
@@ -351,6 +336,7 @@ namespace Scot
 
 		public void Exception(string message)
 			{
+			ReportError(message, ExceptionSource.Server, "Server error:");
 			}
 
 		protected virtual void OnConnect()
@@ -432,27 +418,29 @@ namespace Scot
 
 
 		/// <summary>
-		/// Tells the browser to report only the events that have server-side subscribers.
+		/// Tells the browser to report only the events that have server-side subscribers. They are
+		/// hooked on the window, but onerror stays on the document: the boot script's window
+		/// onerror already reports browser errors.
 		/// </summary>
 		public void UpdateRemoteEvents()
 			{															// After we know the remote end is connected
-			if (OnAfterPrint != null) ScriptHandler.SetEvent(JSEvent.onafterprint);
-			if (OnBeforePrint != null) ScriptHandler.SetEvent(JSEvent.onbeforeprint);
-			if (OnBeforeUnload != null) ScriptHandler.SetEvent(JSEvent.onbeforeunload);
+			if (OnAfterPrint != null) Window.ScriptHandler.SetEvent(JSEvent.onafterprint);
+			if (OnBeforePrint != null) Window.ScriptHandler.SetEvent(JSEvent.onbeforeprint);
+			if (OnBeforeUnload != null) Window.ScriptHandler.SetEvent(JSEvent.onbeforeunload);
 			if (OnError != null) ScriptHandler.SetEvent(JSEvent.onerror);
-			if (OnHasChange != null) ScriptHandler.SetEvent(JSEvent.onhaschange);
-			if (OnLoad != null) ScriptHandler.SetEvent(JSEvent.onload);
-			if (OnMessage != null) ScriptHandler.SetEvent(JSEvent.onmessage);
-			if (OnOffline != null) ScriptHandler.SetEvent(JSEvent.onoffline);
-			if (OnOnline != null) ScriptHandler.SetEvent(JSEvent.ononline);
-			if (OnPageHide != null) ScriptHandler.SetEvent(JSEvent.onpagehide);
-			if (OnPageShow != null) ScriptHandler.SetEvent(JSEvent.onpageshow);
-			if (OnPopState != null) ScriptHandler.SetEvent(JSEvent.onpopstate);
-			if (OnRedo != null) ScriptHandler.SetEvent(JSEvent.onredo);
-			if (OnResize != null) ScriptHandler.SetEvent(JSEvent.onresize);
-			if (OnStorage != null) ScriptHandler.SetEvent(JSEvent.onstorage);
-			if (OnUndo != null) ScriptHandler.SetEvent(JSEvent.onundo);
-			if (OnUnload != null) ScriptHandler.SetEvent(JSEvent.onunload);
+			if (OnHasChange != null) Window.ScriptHandler.SetEvent(JSEvent.onhaschange);
+			if (OnLoad != null) Window.ScriptHandler.SetEvent(JSEvent.onload);
+			if (OnMessage != null) Window.ScriptHandler.SetEvent(JSEvent.onmessage);
+			if (OnOffline != null) Window.ScriptHandler.SetEvent(JSEvent.onoffline);
+			if (OnOnline != null) Window.ScriptHandler.SetEvent(JSEvent.ononline);
+			if (OnPageHide != null) Window.ScriptHandler.SetEvent(JSEvent.onpagehide);
+			if (OnPageShow != null) Window.ScriptHandler.SetEvent(JSEvent.onpageshow);
+			if (OnPopState != null) Window.ScriptHandler.SetEvent(JSEvent.onpopstate);
+			if (OnRedo != null) Window.ScriptHandler.SetEvent(JSEvent.onredo);
+			if (OnResize != null) Window.ScriptHandler.SetEvent(JSEvent.onresize);
+			if (OnStorage != null) Window.ScriptHandler.SetEvent(JSEvent.onstorage);
+			if (OnUndo != null) Window.ScriptHandler.SetEvent(JSEvent.onundo);
+			if (OnUnload != null) Window.ScriptHandler.SetEvent(JSEvent.onunload);
 			UpdateElementsEvents();
 			}
 

@@ -280,7 +280,7 @@ namespace Scot
     {
       get
       {
-        return new Element(ScriptHandler.Reference + ".caption");
+        return new Element(ScriptHandler.Reference + ".caption") { Document = Document };
       }
       set
       {
@@ -359,7 +359,7 @@ namespace Scot
     {
       get
       {
-        return new Element(ScriptHandler.Reference + ".tFoot");
+        return new Element(ScriptHandler.Reference + ".tFoot") { Document = Document };
       }
       set
       {
@@ -371,7 +371,7 @@ namespace Scot
     {
       get
       {
-        return new Element(ScriptHandler.Reference + ".tHead");
+        return new Element(ScriptHandler.Reference + ".tHead") { Document = Document };
       }
       set
       {

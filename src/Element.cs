@@ -23,12 +23,7 @@ namespace Scot
                 // null or empty.
                 var id = ScriptHandler.Id;
                 if (string.IsNullOrEmpty(id))
-                {
                     id = (string)this[ElementProperty.id, typeof(string)];
-                    // An element with no id on either side is handed to Document.Elements, and the
-                    // getter still returns that empty value.
-                    if (string.IsNullOrEmpty(id)) Document.Elements.Add(this);
-                }
                 return id;
             }
             set

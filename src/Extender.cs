@@ -69,7 +69,7 @@ namespace Scot {
             case '\f': dest.Append(@"\f"); break;
             case '\r': dest.Append(@"\r"); break;
             case '\\': dest.Append(@"\\"); break;
-            case '\'': dest.Append(@"\\'"); break;
+            case '\'': dest.Append(@"\'"); break;
             case '"': dest.Append(@"\"""); break;
             // Other control characters become three-digit octal, so char 1 becomes \001.
             default: dest.Append(@"\" + ("00" + Convert.ToString((int)c, 8)).Right(3)); break;

@@ -10,7 +10,7 @@ namespace Scot
   /// </summary>
   public class FormElementCollection: IEnumerable<Element>
   {
-    List<Option> fElements = new List<Option>();
+    List<Element> fElements = new List<Element>();
     private GetCount ax;
     private Element Host;
     public FormElementCollection(Element host)
@@ -20,7 +20,17 @@ namespace Scot
 
     public Element this[int index]
     {
-      get { return fElements[index]; }
+      get
+      {
+        // Wrappers over the form's elements are made on demand up to index, as RowCollection does.
+        while (fElements.Count <= index)
+        {
+          Element element = new Element(Host.ScriptHandler.GetPropertyArray("elements", fElements.Count));
+          element.Document = Host.Document;
+          fElements.Add(element);
+        }
+        return fElements[index];
+      }
     }
 
     public int Count
@@ -72,8 +82,7 @@ namespace Scot
     }
     class Enumerator : IEnumerator<Element>
     {
-      int i;
-      int max = 0;
+      int i = -1;
       FormElementCollection Owner;
       int Max;
       public Enumerator(FormElementCollection owner, int max)
@@ -91,8 +100,7 @@ namespace Scot
 
       bool System.Collections.IEnumerator.MoveNext()
       {
-        // Compares against the field max, which is always 0, not against Max, the count passed in.
-        return i++ < max;
+        return ++i < Max;
       }
 
       void System.Collections.IEnumerator.Reset()

@@ -12,14 +12,14 @@ namespace Scot
 		public string Alt { get{return this["alt"];}set{this["alt"]=value;}}
 		public int Border { get { return HTMLConvert.ToInt(this["border"]); }set{this["border"]=value.ToString();}}
 		public bool complete { get { return ScriptHandler.FromHtmlValue<bool>(this["complete"]); } set { this["complete"] = value.ToString(); } }
-		public int Height { get{return HTMLConvert.ToInt(this["Height"]);}set{this["Height"]=value.ToString();}}
+		public int Height { get{return HTMLConvert.ToInt(this["height"]);}set{this["height"]=value.ToString();}}
 		public int Hspace { get { return HTMLConvert.ToInt(this["hspace"]); }set{this["hspace"]=value.ToString();}}
 		public string longDesc { get{return this["longDesc"];}set{this["longDesc"]=value;}}
 		public string Name { get{return this["name"];}set{this["name"]=value;}}
 		public String Src { get{return this["src"];}set{this["src"]=value;}}
 
 		public bool UseMap { get { return ScriptHandler.FromHtmlValue<bool>(this["useMap"]); }set{this["useMap"]=value.ToString();}}
-		public int Vspace { get { return HTMLConvert.ToInt(this["Vspace"]); }set{this["Vspace"]=value.ToString();}}
+		public int Vspace { get { return HTMLConvert.ToInt(this["vspace"]); }set{this["vspace"]=value.ToString();}}
 
 		public int width { get{return HTMLConvert.ToInt(this["width"]);}set{this["width"]=value.ToString();}}
 

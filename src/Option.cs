@@ -20,6 +20,7 @@ namespace Scot
 			{
 			ScriptHandler = new ScriptHandler(this, select.ScriptHandler.Reference + String.Format(".options[{0}]", index));
 			fDefaultTag = "option";
+			Document = select.Document;
 			}
 
 		/// <summary>

@@ -28,10 +28,10 @@ namespace Scot
     protected static string SetPropertyValue = "{0}.{1}={2}";
     protected static string SetFunction = "{0}.{1}({2});";
     /// <summary>
-    /// A null result is sent as an empty string, so a null function result reads back the same as
-    /// an empty one.
+    /// The expression runs once, into a local; a null result is sent as an empty string, so a null
+    /// function result reads back the same as an empty one.
     /// </summary>
-    protected static string GetAnswer = "AppSocket.send(\"{0}\"+(null=={1}?\"\":{1}.toString()));";
+    protected static string GetAnswer = "(function(v){{AppSocket.send(\"{0}\"+(null==v?\"\":v.toString()));}})({1});";
     protected static string GetFunctionValue = "{0}.{1}({2})";
     protected static string SetIdRef = "document.getElementById(\"{0}\")";
     protected static string CreateElement2Gvar = "{0}={1}.{2}({3});";
@@ -326,6 +326,10 @@ namespace Scot
       if (value is double)
       {
         return ((double)value).ToString(CultureInfo.InvariantCulture);
+      }
+      if (value is bool)
+      {
+        return (bool)value ? "true" : "false";
       }
       if (value.GetType().IsPrimitive)
       {

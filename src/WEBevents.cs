@@ -31,19 +31,19 @@ namespace Scot
 		{
 			return "+event.altKey.toString()" +
 				Concat +
-				"event.button.toString()" +
+				"(event.button||0).toString()" +
 				Concat +
-				"event.clientX.toString()" +
+				"(event.clientX||0).toString()" +
 				Concat +
-				"event.clientY.toString()" +
+				"(event.clientY||0).toString()" +
 				Concat +
 				"event.ctrlKey.toString()" +
 				Concat +
 				"event.metaKey.toString()" +
 				Concat +
-				"event.screenX.toString()" +
+				"(event.screenX||0).toString()" +
 				Concat +
-				"event.screenY.toString()" +
+				"(event.screenY||0).toString()" +
 				Concat +
 				"event.shiftKey.toString()";
 		}

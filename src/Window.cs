@@ -66,14 +66,14 @@ namespace Scot
 		public void ClearInterval() { ScriptHandler.ExecuteMethod("clearInterval"); }
 		public void ClearTimeout() { ScriptHandler.ExecuteMethod("clearTimeout"); }
 		public void Close() { ScriptHandler.ExecuteMethod("close"); }
-		public void Confirm() { ScriptHandler.ExecuteBlockingFunction("confirm"); }
+		public bool Confirm() { return ScriptHandler.ExecuteBlockingFunction("confirm") == "true"; }
 		public void CreatePopup() { ScriptHandler.ExecuteMethod("createPopup"); }
 		public void Focus() { ScriptHandler.ExecuteMethod("focus"); }
 		public void MoveBy(int x, int y) { ScriptHandler.ExecuteMethod("moveBy", x, y); }
 		public void MoveTo(int x, int y) { ScriptHandler.ExecuteMethod("moveTo", x, y); }
 		public void Open(params object[] param) { ScriptHandler.ExecuteMethod("open", param); }
 		public void Print() { ScriptHandler.ExecuteMethod("print"); }
-		public void Prompt(string message) { ScriptHandler.ExecuteBlockingFunction("prompt", message); }
+		public string Prompt(string message) { return ScriptHandler.ExecuteBlockingFunction("prompt", message); }
 		public void ResizeBy(int x, int y) { ScriptHandler.ExecuteMethod("resizeBy", x, y); }
 		public void ResizeTo(int x, int y) { ScriptHandler.ExecuteMethod("resizeTo", x, y); }
 		public void ScrollBy(int x, int y) { ScriptHandler.ExecuteMethod("scrollBy", x, y); }

@@ -53,22 +53,35 @@ namespace Scot.Tests
             Socket.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(text)), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
         }
 
-        /// <summary>The next script frame the page gets.</summary>
+        private readonly System.Collections.Generic.List<string> Globals = new System.Collections.Generic.List<string>();
+        private string Tag;
+
+        /// <summary>
+        /// The next script frame the page gets, with the page globals named $1, $2... in the order
+        /// they first appear and the query tag left as "A:".
+        /// </summary>
         public string Receive()
         {
             byte[] buffer = new byte[65536];
             var task = Socket.ReceiveAsync(new ArraySegment<byte>(buffer), CancellationToken.None);
             Assert.True(task.Wait(5000), "no frame from the server");
-            return Encoding.UTF8.GetString(buffer, 0, task.Result.Count);
+            string script = Encoding.UTF8.GetString(buffer, 0, task.Result.Count);
+            Match tag = Regex.Match(script, "\"(A:[0-9a-f]{4}:)\"");
+            Tag = tag.Success ? tag.Groups[1].Value : null;
+            script = Regex.Replace(script, "A:[0-9a-f]{4}:", "A:");
+            return Regex.Replace(script, "window\\.dNmCvR\\d+", global =>
+            {
+                if (!Globals.Contains(global.Value)) Globals.Add(global.Value);
+                return "$" + (Globals.IndexOf(global.Value) + 1);
+            });
         }
 
         /// <summary>Receives a query, answers it with value as the page would, and returns its script.</summary>
         public string Answer(string value)
         {
             string script = Receive();
-            Match tag = Regex.Match(script, "\"(A:[0-9a-f]{4}:)\"");
-            Assert.True(tag.Success, "not a query: " + script);
-            Send(tag.Groups[1].Value + value);
+            Assert.True(Tag != null, "not a query: " + script);
+            Send(Tag + value);
             return script;
         }
 

@@ -48,7 +48,7 @@ namespace Scot.Tests
             using (Page page = new Page(document))
             {
                 page.Send("E:Window.OnConnect");
-                Assert.Matches("^AppSocket.send\\(\"A:[0-9a-f]{4}:\"\\+document.title.toString\\(\\)\\);$", page.Answer("Greetings"));
+                Assert.Equal("AppSocket.send(\"A:\"+document.title.toString());", page.Answer("Greetings"));
                 Page.Wait(() => title == "Greetings");
                 Assert.False(document.Disconnected);
                 page.Socket.CloseOutputAsync(System.Net.WebSockets.WebSocketCloseStatus.NormalClosure, "", System.Threading.CancellationToken.None).Wait(5000);
