@@ -58,14 +58,20 @@ namespace Scot.Tests
 
         /// <summary>
         /// The next script frame the page gets, with the page globals named $1, $2... in the order
-        /// they first appear and the query tag left as "A:".
+        /// they first appear and the query tag left as "A:". The "delete" of a global, which the
+        /// finalizer of its wrapper sends whenever the collector runs, is passed over.
         /// </summary>
         public string Receive()
         {
             byte[] buffer = new byte[65536];
-            var task = Socket.ReceiveAsync(new ArraySegment<byte>(buffer), CancellationToken.None);
-            Assert.True(task.Wait(5000), "no frame from the server");
-            string script = Encoding.UTF8.GetString(buffer, 0, task.Result.Count);
+            string script;
+            do
+            {
+                var task = Socket.ReceiveAsync(new ArraySegment<byte>(buffer), CancellationToken.None);
+                Assert.True(task.Wait(5000), "no frame from the server");
+                script = Encoding.UTF8.GetString(buffer, 0, task.Result.Count);
+            }
+            while (script.StartsWith("delete window.dNmCvR"));
             Match tag = Regex.Match(script, "\"(A:[0-9a-f]{4}:)\"");
             Tag = tag.Success ? tag.Groups[1].Value : null;
             script = Regex.Replace(script, "A:[0-9a-f]{4}:", "A:");

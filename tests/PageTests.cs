@@ -1,4 +1,4 @@
-using System.Collections.Generic;
+using System.Collections.Concurrent;
 using Scot;
 using Xunit;
 
@@ -64,21 +64,21 @@ namespace Scot.Tests
         public void ReadsThePageBack()
         {
             TestDocument document = new TestDocument();
-            List<object> read = new List<object>();
+            ConcurrentQueue<object> read = new ConcurrentQueue<object>();
             document.Connect = d =>
             {
-                read.Add(d.GetElementsById<Element>("p1").Text);
+                read.Enqueue(d.GetElementsById<Element>("p1").Text);
                 Collection<Element> paragraphs = d.GetElementsByTagName<Element>("p");
-                read.Add(paragraphs.Length);
-                read.Add(paragraphs[1].Text);
-                read.Add(d.Body.FirstChild.NextSibling.NodeName);
-                read.Add(d.Body.ChildNodes[2].ParentNode.NodeName);
-                read.Add(d.Parameters["b"]);
-                read.Add(d.Domain);
-                read.Add(d.Referrer);
-                read.Add(d.Cookie);
-                read.Add(d.Anchors["length"]);
-                read.Add(d.CreateElement<Element>("p").Id);
+                read.Enqueue(paragraphs.Length);
+                read.Enqueue(paragraphs[1].Text);
+                read.Enqueue(d.Body.FirstChild.NextSibling.NodeName);
+                read.Enqueue(d.Body.ChildNodes[2].ParentNode.NodeName);
+                read.Enqueue(d.Parameters["b"]);
+                read.Enqueue(d.Domain);
+                read.Enqueue(d.Referrer);
+                read.Enqueue(d.Cookie);
+                read.Enqueue(d.Anchors["length"]);
+                read.Enqueue(d.CreateElement<Element>("p").Id);
             };
             using (Page page = new Page(document))
             {
@@ -104,11 +104,11 @@ namespace Scot.Tests
         public void AsksTheUserOnceACallAndMovesThePage()
         {
             TestDocument document = new TestDocument();
-            List<object> answers = new List<object>();
+            ConcurrentQueue<object> answers = new ConcurrentQueue<object>();
             document.Connect = d =>
             {
-                answers.Add(d.Window.Confirm());
-                answers.Add(d.Window.Prompt("Name?"));
+                answers.Enqueue(d.Window.Confirm());
+                answers.Enqueue(d.Window.Prompt("Name?"));
                 d.Window.Alert("Hi");
                 d.Window.Location.Assign("other.htm");
             };
