@@ -119,7 +119,8 @@ namespace Scot
 
         }
       }
-      // An extension that is neither image nor htm still returns true with no data set.
+      else
+        return false;
       return true;
     }
   }

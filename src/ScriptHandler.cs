@@ -342,12 +342,13 @@ namespace Scot
       int i;
       if (string.Compare(str, "auto") == 0) return Metric.auto;
       if (string.Compare(str, "inherit") == 0) return Metric.inherit;
-      if (string.Compare(str, "xxsmall") == 0) return Metric.xxsmall;
-      if (string.Compare(str, "xsmall") == 0) return Metric.xsmall;
+      if (string.Compare(str, "xx-small") == 0) return Metric.xxsmall;
+      if (string.Compare(str, "x-small") == 0) return Metric.xsmall;
+      if (string.Compare(str, "small") == 0) return Metric.small;
       if (string.Compare(str, "medium") == 0) return Metric.medium;
       if (string.Compare(str, "large") == 0) return Metric.large;
-      if (string.Compare(str, "xlarge") == 0) return Metric.xlarge;
-      if (string.Compare(str, "xxlarge") == 0) return Metric.xxlarge;
+      if (string.Compare(str, "x-large") == 0) return Metric.xlarge;
+      if (string.Compare(str, "xx-large") == 0) return Metric.xxlarge;
       if (string.Compare(str, "smaller") == 0) return Metric.smaller;
       if (string.Compare(str, "larger") == 0) return Metric.larger;
       if (string.Compare(str, "thin") == 0) return Metric.thin;
@@ -362,14 +363,17 @@ namespace Scot
     {
       if (value == Metric.auto) return "auto";
       if (value == Metric.inherit) return "inherit";
-      if (value == Metric.xxsmall) return "xxsmall";
-      if (value == Metric.xsmall) return "xsmall";
+      if (value == Metric.xxsmall) return "xx-small";
+      if (value == Metric.xsmall) return "x-small";
+      if (value == Metric.small) return "small";
       if (value == Metric.medium) return "medium";
       if (value == Metric.large) return "large";
-      if (value == Metric.xlarge) return "xlarge";
-      if (value == Metric.xxlarge) return "xxlarge";
+      if (value == Metric.xlarge) return "x-large";
+      if (value == Metric.xxlarge) return "xx-large";
       if (value == Metric.smaller) return "smaller";
       if (value == Metric.larger) return "larger";
+      if (value == Metric.thin) return "thin";
+      if (value == Metric.thick) return "thick";
       // Values between 0 and 1 are read as fractions, so 0.25 gives "25%"; any other value is cut
       // to a whole number of pixels.
       if (value > 0 && value < 1) return ((int)(value * 100)).ToString() + '%';

@@ -56,6 +56,13 @@ namespace Scot.Tests
             Assert.Equal("12px", ScriptHandler.MetricToStr(12.7f));
             Assert.Equal("25%", ScriptHandler.MetricToStr(0.25f));
             Assert.Equal("inherit", ScriptHandler.MetricToStr(Metric.inherit));
+            string[] keywords = { "xx-small", "x-small", "small", "medium", "large", "x-large", "xx-large", "smaller", "larger", "thin", "thick" };
+            int[] metrics = { Metric.xxsmall, Metric.xsmall, Metric.small, Metric.medium, Metric.large, Metric.xlarge, Metric.xxlarge, Metric.smaller, Metric.larger, Metric.thin, Metric.thick };
+            for (int i = 0; i < keywords.Length; i++)
+            {
+                Assert.Equal(keywords[i], ScriptHandler.MetricToStr(metrics[i]));
+                Assert.Equal(metrics[i], ScriptHandler.StrToMetric(keywords[i]));
+            }
 
             Assert.Equal(Display.inline_block, HTMLConvert.ToEnum<Display>("INLINE-block"));
             Assert.Equal(Display.block, HTMLConvert.ToEnum<Display>("unknown"));

@@ -58,7 +58,7 @@ namespace Scot.Tests
         {
             string address;
             Serve(out address);
-            foreach (string name in new[] { "missing.htm", "missing.png", "app/index.htm" })
+            foreach (string name in new[] { "missing.htm", "missing.png", "app/index.htm", "x.css" })
             {
                 WebException e = Assert.Throws<WebException>(() => new WebClient().DownloadString(address + name));
                 Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)e.Response).StatusCode);
