@@ -138,11 +138,11 @@ namespace Scot {
     /// <summary>
     /// Adds a color and stop value to a gradient.
     /// </summary>
+    /// <param name="gradient">The gradient, made by CreateLinearGradient or CreateRadialGradient.</param>
     /// <param name="stop">A value between 0.0 (beginning of gradient) and 1.0 (end of gradient).</param>
     /// <param name="color">Any CSS color notation, such as rgba(0,0,0, 0) to define.</param>
-    public void AddColorStop(double stop, Color color) {
-      // Sends the call to this context object, not to a gradient.
-      ScriptHandler.ExecuteMethod("addColorStop", stop, color);
+    public void AddColorStop(Gradient gradient, double stop, Color color) {
+      gradient.ScriptHandler.ExecuteMethod("addColorStop", stop, color);
     }
 
     /// <summary>
@@ -305,12 +305,14 @@ namespace Scot {
     /// <summary>
     /// Creates a curve from the current virtual cursor position to the specific one using two named control points.
     /// </summary>
-    /// <param name="cpx">The x axis coordinate of the control point.</param>
-    /// <param name="cpy">The y axis coordinate of the control point.</param>
+    /// <param name="cpx">The x axis coordinate of the first control point.</param>
+    /// <param name="cpy">The y axis coordinate of the first control point.</param>
+    /// <param name="cp2x">The x axis coordinate of the second control point.</param>
+    /// <param name="cp2y">The y axis coordinate of the second control point.</param>
     /// <param name="x">The x axis coordinate of the end of the curve.</param>
     /// <param name="y">The y axis coordinate of the end of the curve.</param>
-    public void BezierCurveTo(int cpx, int cpy, int x, int y) {
-      ScriptHandler.ExecuteMethod("bezierCurveTo", cpx, cpy, x, y);
+    public void BezierCurveTo(int cpx, int cpy, int cp2x, int cp2y, int x, int y) {
+      ScriptHandler.ExecuteMethod("bezierCurveTo", cpx, cpy, cp2x, cp2y, x, y);
     }
 
     /// <summary>
@@ -491,12 +493,12 @@ namespace Scot {
       set {}
     }
 
+    /// <summary>
+    /// The image data of the whole bitmap in the canvas.
+    /// </summary>
     public ImageData Data {
       get {
-        // Reads the data property of this context in the browser.
-        ImageData imageData = new ImageData(ScriptHandler.GetPropertyReference("data"));
-        imageData.Document = Document;
-        return imageData;
+        return GetImageData(0, 0, Width, Height);
       }
     }
 

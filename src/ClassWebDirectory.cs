@@ -18,7 +18,7 @@ namespace Scot {
     public ClassWebDirectory(string extensions)
       : base() {
       // The trailing semicolon lets Contains match whole entries, so "js;" does not match in
-      // "json;".
+      // "json;", nor "s;" in "js;".
       Extensions = extensions + ';';
     }
 
@@ -30,7 +30,7 @@ namespace Scot {
     public override bool Contains(HttpRequest request) {
       // Matching ignores case, so "JS" also matches a list with "js".
       return (request.Extension.Length > 0) &&
-            (Extensions.IndexOf(request.Extension + ';', StringComparison.InvariantCultureIgnoreCase) >= 0);
+            ((';' + Extensions).IndexOf(';' + request.Extension + ';', StringComparison.InvariantCultureIgnoreCase) >= 0);
     }
 
     public override bool Read(HttpRequest request, WebResponce responce) {

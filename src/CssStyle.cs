@@ -30,8 +30,8 @@ namespace Scot
     {
       get
       {
-        // Fails if the page returns a value ColorTranslator cannot read.
-        return System.Drawing.ColorTranslator.FromHtml(this[Style.color]);
+        // The page gives back a colour that was not named in rgb() notation.
+        return HTMLConvert.ToColor(this[Style.color]);
       }
       set
       {
@@ -176,7 +176,7 @@ namespace Scot
     {
       get
       {
-        return System.Drawing.ColorTranslator.FromHtml(this[Style.backgroundColor]);
+        return HTMLConvert.ToColor(this[Style.backgroundColor]);
       }
       set
       {
@@ -255,7 +255,7 @@ namespace Scot
     {
       get
       {
-        return System.Drawing.ColorTranslator.FromHtml(this[Style.borderBottomColor]);
+        return HTMLConvert.ToColor(this[Style.borderBottomColor]);
       }
       set
       {
@@ -292,7 +292,7 @@ namespace Scot
     {
       get
       {
-        return System.Drawing.ColorTranslator.FromHtml(this[Style.borderColor]);
+        return HTMLConvert.ToColor(this[Style.borderColor]);
       }
       set
       {
@@ -316,7 +316,7 @@ namespace Scot
     {
       get
       {
-        return System.Drawing.ColorTranslator.FromHtml(this[Style.borderLeftColor]);
+        return HTMLConvert.ToColor(this[Style.borderLeftColor]);
       }
       set
       {
@@ -364,7 +364,7 @@ namespace Scot
     {
       get
       {
-        return System.Drawing.ColorTranslator.FromHtml(this[Style.borderRightColor]);
+        return HTMLConvert.ToColor(this[Style.borderRightColor]);
       }
       set
       {
@@ -425,7 +425,7 @@ namespace Scot
     {
       get
       {
-        return System.Drawing.ColorTranslator.FromHtml(this[Style.borderTopColor]);
+        return HTMLConvert.ToColor(this[Style.borderTopColor]);
       }
       set
       {
@@ -484,7 +484,7 @@ namespace Scot
     {
       get
       {
-        return System.Drawing.ColorTranslator.FromHtml(this[Style.outlineColor]);
+        return HTMLConvert.ToColor(this[Style.outlineColor]);
       }
       set
       {
@@ -661,18 +661,17 @@ namespace Scot
     }
 
     /// <summary>
-    /// Converted as a length through StrToMetric and MetricToStr, even though the values go to the
-    /// clear property.
+    /// A keyword: none, left, right or both.
     /// </summary>
-    public float Clear
+    public string Clear
     {
       get
       {
-        return ScriptHandler.StrToMetric(this[Style.clear]);
+        return this[Style.clear];
       }
       set
       {
-        this[Style.clear] = ScriptHandler.MetricToStr(value);
+        this[Style.clear] = value;
       }
     }
 

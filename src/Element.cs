@@ -211,6 +211,9 @@ namespace Scot
                     case JSEvent.onselect:
                         if (OnSelect != null) OnSelect(this, EventArgs.Empty);
                         break;
+                    case JSEvent.onreset:
+                        if (OnReset != null) OnReset(this, EventArgs.Empty);
+                        break;
                     case JSEvent.onsubmit:
                         if (OnSubmit != null) OnSubmit(this, EventArgs.Empty);
                         break;

@@ -42,14 +42,27 @@ namespace Scot
 			int sign=1;
 			foreach(char c in str)
 			{
-				if (c < '0' || (c > '9' && res > 0))
-					return res*sign;
 				if (c == '-' && res == 0)
 					sign=-1;
+				else if (c < '0' || c > '9')
+					return res*sign;
 				else
 					res=res*10+c-'0';
 			}
 			return res*sign;
+		}
+
+		/// <summary>
+		/// Reads a colour by name, as #rrggbb, or in the rgb() and rgba() notation that the page
+		/// gives back for a colour set by value.
+		/// </summary>
+		public static System.Drawing.Color ToColor(string str)
+		{
+			if (!str.StartsWith("rgb"))
+				return System.Drawing.ColorTranslator.FromHtml(str);
+			string[] parts = str.Substring(str.IndexOf('(') + 1).TrimEnd(')').Split(',');
+			int alpha = parts.Length > 3 ? (int)Math.Round(ToDouble(parts[3]) * 255) : 255;
+			return System.Drawing.Color.FromArgb(alpha, ToInt(parts[0]), ToInt(parts[1]), ToInt(parts[2]));
 		}
 
 		public static double ToDouble(string str)

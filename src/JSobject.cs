@@ -38,7 +38,8 @@ namespace Scot
                 if (fDocument != null)
                     fDocument.Exception("Can't change Window -property");
                 fDocument = value;
-                fDocument.OnNodeAdd(this);
+                if (fDocument != null)
+                    fDocument.OnNodeAdd(this);
             }
         }
     }

@@ -82,8 +82,7 @@ namespace Scot
                 // the same page node.
                 Node first = new Node(
                     ScriptHandler.GetPropertyReference(NodeProperties.firstChild.ToString())) ;
-                // Document must be set after construction; a node with no Document would throw on
-                // setting here if this one's is null.
+                // Document must be set after construction; it stays null if this one's is.
                 first.Document = Document;
                 return first;
             }

@@ -80,7 +80,7 @@ namespace Scot
       string result = "A:{0:x4}:";
       // Past 30000 the counter goes back to 1000; tags stay four hex digits, for example 30000
       // gives "7530".
-      result = string.Format(result, ResultIx <= 30000 ? ResultIx++ : ResultIx = 1000);
+      result = string.Format(result, ResultIx <= 30000 ? ResultIx++ : (ResultIx = 1001) - 1);
       Control.Document.Eval(string.Format(QueryValue, result, Reference));
       return Control.Document.WaitResponce(result, Timeout, false);
     }
@@ -150,7 +150,7 @@ namespace Scot
     public string GetProperty(string propertyName)
     {
       string result = "A:{0:x4}:";
-      result = string.Format(result, ResultIx <= 30000 ? ResultIx++ : ResultIx = 1000);
+      result = string.Format(result, ResultIx <= 30000 ? ResultIx++ : (ResultIx = 1001) - 1);
       Control.Document.Eval(string.Format(QueryPropertyValue, result, Reference, propertyName));
       return Control.Document.WaitResponce(result, Timeout, false);
     }
@@ -215,7 +215,7 @@ namespace Scot
     public string ExecuteFunction(string method, params object[] parameters)
     {
       string result = "A:{0:x4}:";
-      result = string.Format(result, ResultIx <= 30000 ? ResultIx++ : ResultIx = 1000);
+      result = string.Format(result, ResultIx <= 30000 ? ResultIx++ : (ResultIx = 1001) - 1);
       string val = string.Format(GetFunctionValue, Reference, method, GetParamList(parameters));
       Control.Document.Eval(string.Format(GetAnswer, result, val));
       return Control.Document.WaitResponce(result, Timeout, false);
@@ -227,7 +227,7 @@ namespace Scot
     public string ExecuteBlockingFunction(string method, params object[] parameters)
     {
       string result = "A:{0:x4}:";
-      result = string.Format(result, ResultIx <= 30000 ? ResultIx++ : ResultIx = 1000);
+      result = string.Format(result, ResultIx <= 30000 ? ResultIx++ : (ResultIx = 1001) - 1);
       string val = string.Format(GetFunctionValue, Reference, method, GetParamList(parameters));
       Control.Document.Eval(string.Format(GetAnswer, result, val));
       return Control.Document.WaitResponce(result, InactivityTimeout, true);
@@ -261,14 +261,14 @@ namespace Scot
     public static T FromHtmlValue<T>(string htmlvalue)
     {
       if (typeof(T) == typeof(string)) return (T)(object)htmlvalue;
-      if (typeof(T) == typeof(System.Drawing.Color)) return (T)(object)System.Drawing.ColorTranslator.FromHtml(htmlvalue);
+      if (typeof(T) == typeof(System.Drawing.Color)) return (T)(object)HTMLConvert.ToColor(htmlvalue);
       return (T)Convert.ChangeType(htmlvalue, typeof(T));
     }
 
     public static object FromHtmlValue(string htmlvalue, Type type)
     {
       if (type == typeof(string)) return htmlvalue;
-      if (type == typeof(System.Drawing.Color)) return System.Drawing.ColorTranslator.FromHtml(htmlvalue);
+      if (type == typeof(System.Drawing.Color)) return HTMLConvert.ToColor(htmlvalue);
       return Convert.ChangeType(htmlvalue, type);
     }
 
@@ -356,7 +356,7 @@ namespace Scot
       // "12px" gives 12 and "50%" gives 0.5; unknown text gives 0.
       if (str.Length > 2 && str.Right(2).CompareTo("px") == 0 && int.TryParse(str.RightClip(2), out i)) return i;
       float p;
-      if (str.Length > 1 && str.Right(1).CompareTo("%") == 0 && float.TryParse(str.RightClip(1), out p)) return p / 100.0f;
+      if (str.Length > 1 && str.Right(1).CompareTo("%") == 0 && float.TryParse(str.RightClip(1), NumberStyles.Float, CultureInfo.InvariantCulture, out p)) return p / 100.0f;
       return 0.0f;
     }
     public static string MetricToStr(float value)

@@ -35,9 +35,10 @@ namespace Scot {
             // them.
             Buffer = new byte[1024];
             DataHandler = new WebSocketHttpHandler(this); // Start with the interface being of the http type
-            // Reading starts before the connection is registered with the server.
-            Stream.BeginRead(Buffer, 0, Buffer.Length, OnReadTcpSocketCallBack, this);
+            // The connection is registered with the server before reading starts, so a read that
+            // closes it at once also removes it.
             Server.Add(this);
+            Stream.BeginRead(Buffer, 0, Buffer.Length, OnReadTcpSocketCallBack, this);
             Debug.Emit("Connect");
         }
 

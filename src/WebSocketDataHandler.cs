@@ -38,6 +38,15 @@ namespace Scot
 				return false;
 			}
 
+			// A carriage return that ended the last read and a line feed that starts this one.
+			if (LastBuffer != null && LastBuffer[LastBuffer.Length - 1] == 13 && LineBuffer[Pos] == 10)
+			{
+				line = Encoding.UTF8.GetString(LastBuffer, 0, LastBuffer.Length - 1);
+				LastBuffer = null;
+				Pos++;
+				return true;
+			}
+
 			for (int x = Pos; x < Size - 1; x++)
 			{
 				if (LineBuffer[x] == 13 && LineBuffer[x + 1] == 10)

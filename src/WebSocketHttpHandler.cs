@@ -35,9 +35,9 @@ namespace Scot {
         /// </summary>
         private static string Magic = "258EAFA5-E914-47DA-95CA-C5AB0DC85B11";
         /// <summary>
-        /// One shared instance; SHA1 objects are not safe for use from several threads at once.
+        /// One instance a connection; SHA1 objects are not safe for use from several threads at once.
         /// </summary>
-        private static SHA1 SHA1 = SHA1.Create();
+        private SHA1 SHA1 = SHA1.Create();
 
         private WebSocketClient Connection;
         private HttpRequest Request = new HttpRequest();
@@ -114,12 +114,14 @@ namespace Scot {
                 if (Request.Upgrade) {
                     // The resource name selects which document class to create for this page.
                     Document doc = Connection.Server.DoCreateDocument(Request.Name);
-                    if (doc != null)
+                    if (doc != null) {
                         NextHandler = new WebSocketMainHandler(Connection, doc);
-                    (NextHandler as WebSocketMainHandler).Mask = false; // RFC 6455: a server never masks its frames
-                    // The switching header is sent after the next handler is set, so later frames
-                    // go to the websocket handler.
-                    Responce(null);
+                        (NextHandler as WebSocketMainHandler).Mask = false; // RFC 6455: a server never masks its frames
+                        // The switching header is sent after the next handler is set, so later frames
+                        // go to the websocket handler.
+                        Responce(null);
+                    }
+                    else Responce(Request);
                 }
                 else Responce(Request);
             }
@@ -127,6 +129,7 @@ namespace Scot {
                 // Split on single spaces, so a value is only the first word after the header name.
                 string[] s = line.Split(' ');
                 if (string.Compare("GET", s[0], true) == 0) {
+                    Request = new HttpRequest();
                     Request.Method = "GET";
                     Request.Uri = s[1];
                 }

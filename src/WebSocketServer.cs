@@ -75,7 +75,11 @@ namespace Scot
             // The listener is taken from the async state rather than the field, so the call
             // completes on the listener that started it.
             TcpListener server = (TcpListener)ar.AsyncState;
-            WebSocketClient wsc = new WebSocketClient(this, server.EndAcceptTcpClient(ar));
+            WebSocketClient wsc;
+            try {
+                wsc = new WebSocketClient(this, server.EndAcceptTcpClient(ar));
+            }
+            catch (ObjectDisposedException) { return; } // Close stopped the listener
             // The next accept is queued before raising Connected, so a slow or throwing handler
             // does not stop further clients from being accepted.
             Server.BeginAcceptTcpClient(DoAcceptTcpClientCallback, Server);
@@ -85,16 +89,17 @@ namespace Scot
         public
             void Close()
         {
-            // Each pass closes only the first client and then restarts, because closing is
-            // expected to remove the client from the list and a foreach over a changed list would
-            // throw.
+            // The listener stops first, so no client comes in while the others are closed.
+            Server.Stop();
+            // Each pass closes only the first client, taken under the lock, because closing removes
+            // the client from the list and a foreach over a changed list would throw.
             while (Clients.Count > 0)
             {
-                foreach (var client in Clients)
-                {
+                WebSocketClient client;
+                lock (_locker)
+                    client = Clients.Count > 0 ? Clients[0] : null;
+                if (client != null)
                     client.Close();
-                    break;
-                }
             }
         }
 

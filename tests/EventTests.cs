@@ -9,7 +9,7 @@ namespace Scot.Tests
     public class EventTests
     {
         /// <summary>The event id in a handler script the page got.</summary>
-        private static string EventId(string script, string name)
+        internal static string EventId(string script, string name)
         {
             Match id = Regex.Match(script, "'E:([0-9A-F]+)\\." + name + ":'");
             Assert.True(id.Success, script);

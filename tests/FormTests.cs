@@ -1,4 +1,5 @@
 using System.Collections.Concurrent;
+using System.Drawing;
 using Scot;
 using Xunit;
 
@@ -14,6 +15,7 @@ namespace Scot.Tests
             document.Connect = d =>
             {
                 InputForm form = d.GetElementsById<InputForm>("f");
+                form.OnReset += (sender, e) => read.Enqueue("reset");
                 InputText text = d.CreateElement<InputText>();
                 text.Value = "Ada";
                 text.ReadOnly = false;
@@ -58,7 +60,9 @@ namespace Scot.Tests
                 Assert.Equal("AppSocket.send(\"A:\"+document.getElementById(\"f\").elements[1].tagName.toString());", page.Answer("SELECT"));
                 Assert.Equal("AppSocket.send(\"A:\"+document.getElementById(\"f\").elements[1].tagName.toString());", page.Answer("SELECT"));
                 Assert.Equal("document.getElementById(\"f\").reset();", page.Receive());
-                Assert.Equal(new object[] { "one", "one", "two", "INPUT", "SELECT", "SELECT" }, read);
+                page.Send("E:" + EventTests.EventId(page.Receive(), "onreset") + ".onreset:");
+                Page.Wait(() => read.Count == 7);
+                Assert.Equal(new object[] { "one", "one", "two", "INPUT", "SELECT", "SELECT", "reset" }, read);
             }
         }
 
@@ -119,6 +123,9 @@ namespace Scot.Tests
                 read.Enqueue(data["width"]);
                 read.Enqueue(context.CreateImageData(3, 3)["height"]);
                 read.Enqueue(context.Width);
+                context.BezierCurveTo(1, 2, 3, 4, 5, 6);
+                context.AddColorStop(context.CreateLinearGradient(0, 0, 4, 0), 0.5, Color.Red);
+                read.Enqueue(context.Data["width"]);
             };
             using (Page page = new Page(document))
             {
@@ -136,8 +143,15 @@ namespace Scot.Tests
                 Assert.Equal("$4=" + context + ".createImageData(3,3);", page.Receive());
                 Assert.Equal("AppSocket.send(\"A:\"+$4.height.toString());", page.Answer("3"));
                 Assert.Equal("AppSocket.send(\"A:\"+" + context + ".canvas.width.toString());", page.Answer("100"));
-                Page.Wait(() => read.Count == 4);
-                Assert.Equal(new object[] { 21, "2", "3", 100 }, read);
+                Assert.Equal(context + ".bezierCurveTo(1,2,3,4,5,6);", page.Receive());
+                Assert.Equal("$5=" + context + ".createLinearGradient(0,0,4,0);", page.Receive());
+                Assert.Equal("$5.addColorStop(0.5,\"Red\");", page.Receive());
+                Assert.Equal("AppSocket.send(\"A:\"+" + context + ".canvas.width.toString());", page.Answer("40"));
+                Assert.Equal("AppSocket.send(\"A:\"+" + context + ".canvas.height.toString());", page.Answer("30"));
+                Assert.Equal("$6=" + context + ".getImageData(0,0,40,30);", page.Receive());
+                Assert.Equal("AppSocket.send(\"A:\"+$6.width.toString());", page.Answer("40"));
+                Page.Wait(() => read.Count == 5);
+                Assert.Equal(new object[] { 21, "2", "3", 100, "40" }, read);
             }
         }
     }

@@ -1,4 +1,5 @@
 using System.Collections.Concurrent;
+using System.Drawing;
 using Scot;
 using Xunit;
 
@@ -79,6 +80,8 @@ namespace Scot.Tests
                 read.Enqueue(d.Cookie);
                 read.Enqueue(d.Anchors["length"]);
                 read.Enqueue(d.CreateElement<Element>("p").Id);
+                read.Enqueue(d.Body.Style.Color);
+                read.Enqueue(d.Body.Style.Clear);
             };
             using (Page page = new Page(document))
             {
@@ -95,8 +98,10 @@ namespace Scot.Tests
                 Assert.Equal("AppSocket.send(\"A:\"+document.anchors.length.toString());", page.Answer("3"));
                 Assert.Equal("$1=document.createElement(\"p\");", page.Receive());
                 Assert.Equal("AppSocket.send(\"A:\"+$1.id.toString());", page.Answer(""));
-                Page.Wait(() => read.Count == 11);
-                Assert.Equal(new object[] { "one & two", 2, "two", "DIV", "BODY", "2", "localhost", "", "k=v", "3", "" }, read);
+                Assert.Equal("AppSocket.send(\"A:\"+document.body.style.color.toString());", page.Answer("rgb(10, 20, 30)"));
+                Assert.Equal("AppSocket.send(\"A:\"+document.body.style.clear.toString());", page.Answer("both"));
+                Page.Wait(() => read.Count == 13);
+                Assert.Equal(new object[] { "one & two", 2, "two", "DIV", "BODY", "2", "localhost", "", "k=v", "3", "", Color.FromArgb(10, 20, 30), "both" }, read);
             }
         }
 

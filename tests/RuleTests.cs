@@ -40,6 +40,7 @@ namespace Scot.Tests
             Assert.Equal(true, ScriptHandler.FromHtmlValue("true"));
             Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), ((Color)ScriptHandler.FromHtmlValue("#ff0000")).ToArgb());
             Assert.Equal("#zz", ScriptHandler.FromHtmlValue("#zz"));
+            Assert.Equal(Color.FromArgb(0, 1, 2, 3), ScriptHandler.FromHtmlValue<Color>("rgba(1, 2, 3, 0)"));
             Assert.Equal(7, ScriptHandler.FromHtmlValue<int>("7"));
             Assert.False(ScriptHandler.FromHtmlValue<bool>("false"));
             Assert.Equal("x", ScriptHandler.FromHtmlValue<string>("x"));
@@ -70,6 +71,8 @@ namespace Scot.Tests
             Assert.Equal("none", HTMLConvert.ToStr(Direction.None));
             Assert.Equal(12, HTMLConvert.ToInt("12px"));
             Assert.Equal(-3, HTMLConvert.ToInt("-3"));
+            Assert.Equal(-12, HTMLConvert.ToInt("-12px"));
+            Assert.Equal(0, HTMLConvert.ToInt("auto"));
             Assert.Equal(1.5, HTMLConvert.ToDouble("1.5"));
         }
 

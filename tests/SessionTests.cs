@@ -20,7 +20,11 @@ namespace Scot.Tests
             {
                 NetworkStream stream = client.GetStream();
                 string key = "dGhlIHNhbXBsZSBub25jZQ==";
-                byte[] request = Encoding.ASCII.GetBytes("GET /page HTTP/1.1\r\nHost: 127.0.0.1\r\nUpgrade: websocket\r\nConnection: Upgrade\r\n" +
+                // The line end of Host is split between two reads.
+                byte[] request = Encoding.ASCII.GetBytes("GET /page HTTP/1.1\r\nHost: 127.0.0.1\r");
+                stream.Write(request, 0, request.Length);
+                System.Threading.Thread.Sleep(200);
+                request = Encoding.ASCII.GetBytes("\nUpgrade: websocket\r\nConnection: Upgrade\r\n" +
                     "User-Agent: Mozilla/5.0 Chrome/156.0\r\nSec-WebSocket-Key: " + key + "\r\nSec-WebSocket-Version: 13\r\n\r\n");
                 stream.Write(request, 0, request.Length);
                 StringBuilder header = new StringBuilder();
@@ -53,6 +57,8 @@ namespace Scot.Tests
                 Assert.False(document.Disconnected);
                 page.Socket.CloseOutputAsync(System.Net.WebSockets.WebSocketCloseStatus.NormalClosure, "", System.Threading.CancellationToken.None).Wait(5000);
                 Page.Wait(() => document.Disconnected);
+                page.Server.Close();
+                Assert.Throws<SocketException>(() => new TcpClient("127.0.0.1", page.Port));
             }
         }
     }
