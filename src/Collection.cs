@@ -78,7 +78,7 @@ namespace Scot
 
     class Enumerator : IEnumerator<T>
     {
-      int i, max;
+      int i;
       Collection<T> Owner;
       int Max;
       public Enumerator(Collection<T> owner, int max)

@@ -243,7 +243,6 @@ namespace Scot
         static string Name = "Window";
 		private List<Node> Nodes = new List<Node>();				// Elements to update after connection
 		private List<Element> EventSources = new List<Element>();	// List elements that have event sources
-		StringBuilder SendBuffer = new StringBuilder(); 
 
 		// The messages that can get here are:
 		// [Ee]#ID.Data												= DoEvent

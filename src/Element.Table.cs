@@ -106,7 +106,7 @@ namespace Scot
     /// </summary>
     class Enumerator : IEnumerator<Row>
     {
-      int i, max;
+      int i;
       RowCollection Owner;
       int Max;
       public Enumerator(RowCollection owner, int max)
@@ -217,7 +217,7 @@ namespace Scot
 
     class Enumerator : IEnumerator<Cell>
     {
-      int i, max;
+      int i;
       CellCollection Owner;
       int Max;
       public Enumerator(CellCollection owner, int max)
@@ -270,8 +270,6 @@ namespace Scot
         return fRows;
       }
     }
-
-    CellCollection fCells;
 
     /// <summary>
     /// Each read builds a fresh wrapper around the ".caption" reference rather than reusing one.

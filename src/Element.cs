@@ -13,8 +13,6 @@ namespace Scot
 
         public Element(string reference) : base(reference) { }
 
-        private Document fWindow = null;
-        private string fId = null;
         public string Id
         {
             get

@@ -33,8 +33,6 @@ namespace Scot
       set { fContentType = value; }
     }
 
-    private System.Collections.Generic.List<WebDirectory> fSubDirectories;
-
     public virtual bool Contains(HttpRequest request)
     {
       return true;

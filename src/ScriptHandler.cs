@@ -51,7 +51,6 @@ namespace Scot
     private static int ResultIx = 100;
     private string fEventId=null;
     private static int EventIx = 100;
-    private Node node;
     private static int VarIx = 0;
 
     public ScriptHandler(JSobject node)

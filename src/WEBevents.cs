@@ -7,11 +7,10 @@ namespace Scot
 		protected static string Concat="+'>>'+";
 		protected static String[] Splits={">>"};
 
-		static string[] separators = { ">>" };
 		protected string[] Fields;
 		public JsEventArgs(string param)
 		{
-			Fields = param.Split(separators, StringSplitOptions.None);
+			Fields = param.Split(Splits, StringSplitOptions.None);
 		}
 	}
 
