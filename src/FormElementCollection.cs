@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Threading;
 
 namespace Scot
 {
@@ -11,7 +10,6 @@ namespace Scot
   public class FormElementCollection: IEnumerable<Element>
   {
     List<Element> fElements = new List<Element>();
-    private GetCount ax;
     private Element Host;
     public FormElementCollection(Element host)
     {
@@ -38,39 +36,11 @@ namespace Scot
       get
       {
         // Throws if no GetCount handler has been added.
-        return ax.Invoke();
+        return GetCount.Invoke();
       }
     }
 
-    public event GetCount GetCount
-    {
-      // Lock-free add: it retries until no other thread changed the delegate between the read and
-      // the swap.
-      add
-      {
-        GetCount temp = ax;
-        GetCount previous;
-        do
-        {
-          previous = temp;
-          GetCount combined = (GetCount)Delegate.Combine(previous, value);
-          temp = Interlocked.CompareExchange(ref ax, combined, previous);
-        }
-        while (!ReferenceEquals(temp, previous));
-      }
-      remove
-      {
-        GetCount temp = ax;
-        GetCount previous;
-        do
-        {
-          previous = temp;
-          GetCount removed = (GetCount)Delegate.Remove(previous, value);
-          temp = Interlocked.CompareExchange(ref ax, removed, previous);
-        }
-        while (!ReferenceEquals(temp, previous));
-      }
-    }
+    public event GetCount GetCount;
     public IEnumerator<Element> GetEnumerator()
     {
       return new Enumerator(this, Count);

@@ -31,20 +31,16 @@ namespace Scot
             get { return fContent; }
         }
 
-        /// <summary>
-        /// Handlers are combined with a compare-exchange loop so concurrent subscribe and
-        /// unsubscribe calls never lose each other's changes.
-        /// </summary>
-        private CreateDocumentEventHandler createDocumentHandler; public event CreateDocumentEventHandler CreateDocument { add { CreateDocumentEventHandler d; do { d = createDocumentHandler; } while (System.Threading.Interlocked.CompareExchange(ref createDocumentHandler, (CreateDocumentEventHandler)Delegate.Combine(d, value), d) != d);} remove { CreateDocumentEventHandler d; do { d = createDocumentHandler; } while (System.Threading.Interlocked.CompareExchange(ref createDocumentHandler, (CreateDocumentEventHandler)Delegate.Remove(d, value), d) != d);}}
+        public event CreateDocumentEventHandler CreateDocument;
 
         public
             Document DoCreateDocument(string name)
         {
             // A handler that leaves Document null falls through to the type search below.
-            if (createDocumentHandler != null)
+            if (CreateDocument != null)
             {
                 CreateDocumentEventArgs args = new CreateDocumentEventArgs(name);
-                createDocumentHandler(this, args);
+                CreateDocument(this, args);
                 if (args.Document != null)
                     return args.Document;
             }
@@ -67,7 +63,7 @@ namespace Scot
             return null;
         }
 
-        private WebSocketEventHandler connectedHandler; public event WebSocketEventHandler Connected { add { WebSocketEventHandler d; do { d = connectedHandler; } while (System.Threading.Interlocked.CompareExchange(ref connectedHandler, (WebSocketEventHandler)Delegate.Combine(d, value), d) != d);} remove { WebSocketEventHandler d; do { d = connectedHandler; } while (System.Threading.Interlocked.CompareExchange(ref connectedHandler, (WebSocketEventHandler)Delegate.Remove(d, value), d) != d);}}
+        public event WebSocketEventHandler Connected;
 
         private void
             DoAcceptTcpClientCallback(IAsyncResult ar)
@@ -83,7 +79,7 @@ namespace Scot
             // The next accept is queued before raising Connected, so a slow or throwing handler
             // does not stop further clients from being accepted.
             Server.BeginAcceptTcpClient(DoAcceptTcpClientCallback, Server);
-            if (connectedHandler != null) connectedHandler(this, new WebSocketEventArgs(wsc));
+            if (Connected != null) Connected(this, new WebSocketEventArgs(wsc));
         }
 
         public
