@@ -111,10 +111,10 @@ namespace Scot {
     /// <returns>The pattern created.</returns>
     public Pattern CreatePattern(Img image, Direction repeat) {
       // A Direction value past the end of Repeats throws IndexOutOfRangeException.
-      string scot = CanvasContext.Repeats[(int)repeat];
+      string repetition = CanvasContext.Repeats[(int)repeat];
       Pattern pattern = new Pattern();
       pattern.Document = Document;
-      pattern.ScriptHandler.Create(this, "createPattern", image, scot);
+      pattern.ScriptHandler.Create(this, "createPattern", image, repetition);
       return pattern;
     }
 

@@ -40,12 +40,12 @@ namespace Scot
 		#region Private data members
 																	// Get a list of all the elements inserted into the DOM.
 
-		ElementCollection fControls;									// Lists the elements in the document
+		ElementCollection fElements;									// Lists the elements in the document
 		private Element fBody;											// Cached
 		private Window fWindow;												// Cached
 		private StringCollection fParameters;							// parsed from the url
 		public ElementCollection Elements
-			{ get { if (fControls == null) fControls = new ElementCollection(this); return fControls; } }
+			{ get { if (fElements == null) fElements = new ElementCollection(this); return fElements; } }
 
 		/// <summary>
 		/// Parsed once from Url and cached. "page?a=1&amp;b=2" gives "a=1" and "b=2". With no '?',

@@ -6,12 +6,12 @@ namespace Scot
 {
 	public class ElementCollection : IEnumerable<Element>
 	{
-		private Document Window;
+		private Document Document;
 		private List<Element> Initialized = new List<Element>();
 
-		public ElementCollection(Document window)
+		public ElementCollection(Document document)
 		{
-			Window = window;
+			Document = document;
 		}
 
 		public Element this[string id]
@@ -28,7 +28,7 @@ namespace Scot
 				if (res != null)
 					Remove(res);
 				res = (Element)type.GetConstructor(new Type[] { }).Invoke(new object[] { });
-				res.Document = Window;
+				res.Document = Document;
 				res.Id = id;
 				Initialized.Add(res);
 				return res;

@@ -180,8 +180,8 @@ namespace Scot
     /// </summary>
     public void SetEvent(JSEvent jsevent, string args, string param)
     {
-      string ss = args.Replace("'", "");
-      ss = ss.Length > 0 && ss[ss.Length - 1] == ',' ? ss.Substring(0, ss.Length - 1) : ss;
+      string callArgs = args.Replace("'", "");
+      callArgs = callArgs.Length > 0 && callArgs[callArgs.Length - 1] == ',' ? callArgs.Substring(0, callArgs.Length - 1) : callArgs;
       Control.Document.Eval(string.Format(RaiseEvent,
         Reference,
         jsevent.ToString(),
@@ -189,7 +189,7 @@ namespace Scot
         EventId,
         jsevent.ToString(),
         param,
-        ss
+        callArgs
         ));
     }
 

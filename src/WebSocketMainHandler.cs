@@ -8,9 +8,9 @@ namespace Scot
 		Document Document;
 		public bool Mask;
 
-		public WebSocketMainHandler(WebSocketClient connetion,Document document)
+		public WebSocketMainHandler(WebSocketClient connection,Document document)
 		{
-			Connection = connetion;
+			Connection = connection;
 			Document=document;
 			Document.OnCreate(this);
 		}
@@ -19,7 +19,7 @@ namespace Scot
 		{
 			if (sender != Document)
 				return;
-			byte[] d = ABNF.Encode(data,Mask);
+			byte[] d = WebSocketFrame.Encode(data,Mask);
 			Connection.Send(d);
 		}
 
@@ -39,7 +39,7 @@ namespace Scot
 				process = buffer;
 			for (int pos = 0; pos < size; )
 			{
-				object data = ABNF.Decode(process, ref pos, size);
+				object data = WebSocketFrame.Decode(process, ref pos, size);
 				if (data is string)
 				{
 					Document.Received(data.ToString());

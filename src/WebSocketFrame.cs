@@ -10,7 +10,7 @@ namespace Scot
 
 	}
 
-	class ABNF
+	class WebSocketFrame
 	{
 		static Random Random = new Random();
 
