@@ -3,7 +3,8 @@ namespace Scot
     #region Enumerations
 
     /// <summary>
-    /// Not sure what the values for these mean. Haven't found anything in the W3C documentation.
+    /// The directions in which a canvas pattern repeats; CanvasContext.Repeats holds the page's
+    /// keyword for each value.
     /// </summary>
 
     public enum Direction

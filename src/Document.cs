@@ -105,7 +105,7 @@ namespace Scot
 			// Document is set before Create and OnAfterCreation so those calls can reach the
 			// owning document.
 			e.Document = this;
-			e.ScriptHandler.Create((Document)this, "createElement", e.DefaultTag);
+			e.ScriptHandler.Create(this, "createElement", e.DefaultTag);
 			e.OnAfterCreation();
 			return (T)(object)e;							// Create the client side accessor
 			}
@@ -117,7 +117,7 @@ namespace Scot
 			{									// Ask JavaScript to create an element, and return an entry
 			Element e = (Element)typeof(T).GetConstructor(new Type[0]).Invoke(new object[0]);
 			e.Document = this;
-			e.ScriptHandler.Create((Document)this, "createElement", Tag);
+			e.ScriptHandler.Create(this, "createElement", Tag);
 			e.OnAfterCreation();
 			return (T)(object)e;							// Create the client side accessor
 			}

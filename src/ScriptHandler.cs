@@ -315,8 +315,7 @@ namespace Scot
       }
       if (value is System.Drawing.Color)
       {
-        char ch = '"';
-        return ch + System.Drawing.ColorTranslator.ToHtml((System.Drawing.Color)value) + ch;
+        return '"' + System.Drawing.ColorTranslator.ToHtml((System.Drawing.Color)value) + '"';
       }
       if (value is float)
       {

@@ -17,7 +17,7 @@ namespace Scot {
         /// if the browser had sent it, with an empty parameter after the colon.
         /// </summary>
         private void SystemTimer_Elapsed(object sender, ElapsedEventArgs e) {
-            Document.Received( "E:" + ScriptHandler.EventId + ".elapsed:");
+            Document.Received(ScriptHandler.Event + ScriptHandler.EventId + ".elapsed:");
         }
 
         public bool Enabled {
