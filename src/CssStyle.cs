@@ -30,7 +30,7 @@ namespace Scot
     {
       get
       {
-        // The page gives back a colour that was not named in rgb() notation.
+        // The page gives back rgb() notation for a colour that was not set by name.
         return HTMLConvert.ToColor(this[Style.color]);
       }
       set

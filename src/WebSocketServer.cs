@@ -87,8 +87,8 @@ namespace Scot
         {
             // The listener stops first, so no client comes in while the others are closed.
             Server.Stop();
-            // Each pass closes only the first client, taken under the lock, because closing removes
-            // the client from the list and a foreach over a changed list would throw.
+            // Each pass takes the first client under the lock and closes it outside the lock;
+            // closing removes the client from the list.
             while (Clients.Count > 0)
             {
                 WebSocketClient client;
